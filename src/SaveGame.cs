@@ -156,9 +156,9 @@ public class SaveGame
         {
             //之前新建一个存档文件，传给我
             SaveGames();
-            // With no file, a default save is written from the live game state, but the caller
-            // gets level 1 and 0 coins regardless of what was written.
-            return new SaveData() { level = 1, money = 0 };
+            // With no file, a default save is written from the live game state; the caller gets
+            // level 1 and 0 coins with the music that was written.
+            return new SaveData() { level = 1, money = 0, music = Timecontorl.nowmusic };
         }
         else
         {
