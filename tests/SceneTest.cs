@@ -39,6 +39,39 @@ public abstract class SceneTest : IDisposable
         return g;
     }
 
+    /// <summary>The player as the scenes have it: tagged Player, named PLayer, with a body and a box.</summary>
+    protected static GameObject Player(float x = 0, float y = 0, float gravity = 0)
+    {
+        GameObject p = Make("PLayer", x, y, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer));
+        p.tag = "Player";
+        p.layer = LayerMask.NameToLayer("player");
+        p.GetComponent<BoxCollider2D>().size = new Vector2(0.98f, 1.3f);
+        p.GetComponent<Rigidbody2D>().gravityScale = gravity;
+        return p;
+    }
+
+    /// <summary>The level's managers: the health bar (125 wide), the music, and the camera with GameManger.</summary>
+    protected static RectTransform Managers()
+    {
+        var bar = (RectTransform)Make("xuetiao", 0, 0, typeof(RectTransform)).transform;
+        bar.sizeDelta = new Vector2(125, 20);
+        Make("血量", 0, 0, typeof(血量)).GetComponent<血量>().xuetiao = bar.gameObject;
+        Music music = Make("Music", 0, 0, typeof(Music), typeof(AudioSource)).GetComponent<Music>();
+        music.audioClips = new AudioClip[8];
+        for (int i = 0; i < 8; i++) music.audioClips[i] = new AudioClip { name = "clip" + i };
+        Make("Main Camera", 0, 0, typeof(GameManger), typeof(AudioListener));
+        return bar;
+    }
+
+    /// <summary>Writes a save as the game does.</summary>
+    protected static void WriteSave(int level, int money, int music)
+    {
+        GameManger.nowlevel = level.ToString();
+        金币数.num = money;
+        Timecontorl.nowmusic = music;
+        SaveGame.SaveGames();
+    }
+
     /// <summary>Drags the joystick to the given offset, as the event system does.</summary>
     protected static void Drag(Joystick joystick, float dx, float dy = 0)
     {
