@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -79,4 +80,36 @@ public abstract class SceneTest : IDisposable
         joystick.OnPointerDown(at);
         joystick.OnDrag(at);
     }
+
+    protected static readonly int Wall = LayerMask.NameToLayer("wall");
+    protected Joystick joystick;
+    protected GameObject body, gm;
+
+    /// <summary>The touch player (Player_1 and PlayerController) standing on a floor, as the levels have it.</summary>
+    protected PlayerController TouchPlayer()
+    {
+        Solid("floor", 0, -0.5f, 40, 1);
+        joystick = Make("Joystick", 100, 100, typeof(VariableJoystick)).GetComponent<Joystick>();
+        gm = Make("gm");
+        body = Player(0, 0.65f, 1);
+        body.AddComponent<Player_1>();
+        body.AddComponent<PlayerController>();
+        foreach (string child in new[] { "groundCheck", "lizi", "Lbody", "TopLbody", "foot", "head" })
+            Make(child, 0, 0).transform.SetParent(body.transform);
+        body.transform.Find("lizi").gameObject.AddComponent<ParticleSystem>();
+        Player_1 p1 = body.GetComponent<Player_1>();
+        p1.joystick = joystick; p1.gm = gm; p1.layer = 1 << Wall;
+        p1.lizi = body.transform.Find("lizi").gameObject;
+        p1.Lbody = body.transform.Find("Lbody"); p1.TopLbody = body.transform.Find("TopLbody");
+        PlayerController pc = body.GetComponent<PlayerController>();
+        pc.joystick = joystick; pc.gm = gm; pc.ground = 1 << Wall;
+        pc.groundCheck = body.transform.Find("groundCheck");
+        pc.groundCheck.localPosition = new Vector3(0, -0.65f, 0);
+        return pc;
+    }
+
+    protected static ButtonSet Button(string name) => Make(name, 0, 0, typeof(Image), typeof(ButtonSet)).GetComponent<ButtonSet>();
+
+    protected static void Press(ButtonSet b) => b.OnPointerDown(new PointerEventData());
+    protected static void Release(ButtonSet b) => b.OnPointerUp(new PointerEventData());
 }
