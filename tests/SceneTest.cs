@@ -51,7 +51,7 @@ public abstract class SceneTest : IDisposable
         return p;
     }
 
-    /// <summary>The level's managers: the health bar (125 wide), the music, and the camera with GameManger.</summary>
+    /// <summary>The level's managers: the health bar (125 wide), the music, the menu and the camera with GameManger.</summary>
     protected static RectTransform Managers()
     {
         var bar = (RectTransform)Make("xuetiao", 0, 0, typeof(RectTransform)).transform;
@@ -60,6 +60,12 @@ public abstract class SceneTest : IDisposable
         Music music = Make("Music", 0, 0, typeof(Music), typeof(AudioSource)).GetComponent<Music>();
         music.audioClips = new AudioClip[8];
         for (int i = 0; i < 8; i++) music.audioClips[i] = new AudioClip { name = "clip" + i };
+        menu m = Make("menu", 0, 0, typeof(menu), typeof(Animator)).GetComponent<menu>();
+        m.animation = m.GetComponent<Animator>();
+        m.pauseGame = Make("pause");
+        m.gameover = Make("gameover");
+        m.pauseGame.SetActive(false);
+        m.gameover.SetActive(false);
         Make("Main Camera", 0, 0, typeof(GameManger), typeof(AudioListener));
         return bar;
     }
