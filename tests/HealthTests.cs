@@ -6,19 +6,6 @@ using Xunit;
 /// <summary>Jobs 7 to 9: health and damage, revive, pause and sound.</summary>
 public class HealthTests : SceneTest
 {
-    RectTransform bar;
-    GameObject hero;
-    GameManger manager;
-
-    void Level()
-    {
-        hero = Player();
-        bar = Managers();
-        Engine.Step();
-        manager = Object.FindObjectOfType<GameManger>();
-    }
-
-    Vector2 Velocity => hero.GetComponent<Rigidbody2D>().velocity;
 
     [Fact]
     public void HitShrinksTheBarPushesAndBlinksWhileInvincible()
@@ -99,6 +86,7 @@ public class HealthTests : SceneTest
         Make("tip").transform.SetParent(blink.transform);
         bar.sizeDelta = new Vector2(0, 20);
         金币数.num = coins;
+        GameOver.isshenyuan = false;
         Time.timeScale = 0;
         Engine.Step();
         return over;

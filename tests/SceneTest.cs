@@ -70,6 +70,14 @@ public abstract class SceneTest : IDisposable
         return bar;
     }
 
+    /// <summary>Counts the active objects of that name, renaming them so that the next count starts afresh.</summary>
+    protected static int Count(string name)
+    {
+        int n = 0;
+        for (GameObject g = GameObject.Find(name); g; g = GameObject.Find(name)) { g.name = "counted " + name; n++; }
+        return n;
+    }
+
     /// <summary>Writes a save as the game does.</summary>
     protected static void WriteSave(int level, int money, int music)
     {
@@ -118,4 +126,19 @@ public abstract class SceneTest : IDisposable
 
     protected static void Press(ButtonSet b) => b.OnPointerDown(new PointerEventData());
     protected static void Release(ButtonSet b) => b.OnPointerUp(new PointerEventData());
+
+    protected RectTransform bar;
+    protected GameObject hero;
+    protected GameManger manager;
+
+    /// <summary>A started level: the player (no gravity) at the origin and the managers.</summary>
+    protected void Level()
+    {
+        hero = Player();
+        bar = Managers();
+        Engine.Step();
+        manager = UnityEngine.Object.FindObjectOfType<GameManger>();
+    }
+
+    protected Vector2 Velocity => hero.GetComponent<Rigidbody2D>().velocity;
 }
