@@ -350,7 +350,6 @@ namespace UnityEngine
 
     public static class Gizmos
     {
-        public static Color color;
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 

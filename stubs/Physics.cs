@@ -31,23 +31,20 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1;
-        public float mass = 1;
         public RigidbodyConstraints2D constraints;
 
+        /// <summary>The body's mass is 1.</summary>
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.fixedDeltaTime;
+            velocity += mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime;
     }
 
-    /// <summary>The 3D body only keeps the velocity that forces give it.</summary>
+    /// <summary>The 3D body only keeps the velocity that forces give it; its mass is 1.</summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-            velocity += mode == ForceMode.Force ? force / mass * Time.fixedDeltaTime
-                : mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime
-                : mode == ForceMode.Impulse ? force / mass : force;
+            velocity += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force;
     }
 
     public abstract class Collider2D : Behaviour
@@ -108,21 +105,15 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
-        public Vector2 normal { get; internal set; }
-        public float distance { get; internal set; }
+        internal float distance;
         public Transform transform => collider?.transform;
-        public Rigidbody2D rigidbody => collider?.attachedRigidbody;
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public static class Physics2D
@@ -145,7 +136,6 @@ namespace UnityEngine
             {
                 Vector2 min = c.Center - c.Extents, max = c.Center + c.Extents;
                 float enter = 0, exit = distance;
-                Vector2 normal = -d;
                 bool hit = true;
                 for (int axis = 0; axis < 2 && hit; axis++)
                 {
@@ -154,12 +144,12 @@ namespace UnityEngine
                     if (Math.Abs(v) < 1e-8f) { hit = o >= lo && o <= hi; continue; }
                     float t1 = (lo - o) / v, t2 = (hi - o) / v;
                     if (t1 > t2) (t1, t2) = (t2, t1);
-                    if (t1 > enter) { enter = t1; normal = axis == 0 ? new Vector2(-Math.Sign(v), 0) : new Vector2(0, -Math.Sign(v)); }
+                    enter = Math.Max(enter, t1);
                     exit = Math.Min(exit, t2);
                     hit = enter <= exit;
                 }
                 if (hit && (!best || enter < best.distance))
-                    best = new RaycastHit2D { collider = c, distance = enter, point = origin + d * enter, normal = normal };
+                    best = new RaycastHit2D { collider = c, distance = enter };
             }
             return best;
         }
@@ -235,8 +225,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Send(pair.Item1, "OnCollisionEnter2D", new Collision2D { collider = pair.Item2, otherCollider = pair.Item1 });
-                    Send(pair.Item2, "OnCollisionEnter2D", new Collision2D { collider = pair.Item1, otherCollider = pair.Item2 });
+                    Send(pair.Item1, "OnCollisionEnter2D", new Collision2D { collider = pair.Item2 });
+                    Send(pair.Item2, "OnCollisionEnter2D", new Collision2D { collider = pair.Item1 });
                 }
             }
             foreach (var pair in contacts.Where(p => !now.Contains(p)).ToList())

@@ -52,7 +52,6 @@ namespace UnityEngine
         public float pitch = 1;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public enum ParticleSystemStopAction { None, Disable, Destroy, Callback }
@@ -101,7 +100,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void Invoke() { foreach (UnityAction a in listeners.ToList()) a(); }
     }
 }

@@ -61,19 +61,24 @@ public class ControlTests : SceneTest
         Assert.True(body.transform.position.y > 3);
     }
 
-    [Fact]
-    public void BWithTheJetpackJumpsAndSpendsCharge()
+    /// <summary>Presses B with the jetpack item and the given charge; returns the player's velocity two frames later.</summary>
+    Vector2 PressJetpack(int charge, out ButtonSet b)
     {
-        PlayerController pc = TouchPlayer();
-        ButtonSet b = Button("B");
+        TouchPlayer();
+        b = Button("B");
         Make("道具测试222", 0, 0, typeof(道具测试222)).GetComponent<道具测试222>().fu = Make("fu");
         ButtonSet.Button_DaoJu = 1;
         Engine.Step(3);
-        PlayerController.Penqi_cd = 10;
-
+        PlayerController.Penqi_cd = charge;
         Press(b);
         Engine.Step(2);
-        Assert.Equal(7f, pc.GetComponent<Rigidbody2D>().velocity.y, 0);
+        return body.GetComponent<Rigidbody2D>().velocity;
+    }
+
+    [Fact]
+    public void BWithTheJetpackJumpsAndSpendsCharge()
+    {
+        Assert.Equal(7f, PressJetpack(10, out ButtonSet b).y, 0);
         Engine.Run(0.5f);
         Assert.Equal(7, PlayerController.Penqi_cd);
         Release(b);
@@ -83,16 +88,7 @@ public class ControlTests : SceneTest
     [Fact]
     public void EmptyJetpackGivesNoLift()
     {
-        PlayerController pc = TouchPlayer();
-        ButtonSet b = Button("B");
-        Make("道具测试222", 0, 0, typeof(道具测试222)).GetComponent<道具测试222>().fu = Make("fu");
-        ButtonSet.Button_DaoJu = 1;
-        Engine.Step(3);
-        PlayerController.Penqi_cd = -1;
-
-        Press(b);
-        Engine.Step(2);
-        Assert.True(pc.GetComponent<Rigidbody2D>().velocity.y <= 0);
+        Assert.True(PressJetpack(-1, out _).y <= 0);
     }
 
     [Fact]

@@ -28,14 +28,21 @@ public class PuzzleTests : SceneTest
         Engine.Run(0.3f);
     }
 
-    [Fact]
-    public void ArrowChestOpensWhenTheFourKeysComeInOrder()
+    /// <summary>The arrow chest, touched and opened with K.</summary>
+    ccces OpenedArrowChest()
     {
         ccces chest = Chest(typeof(ccces)).GetComponent<ccces>();
         chest.sprites = sprites;
         chest.playermove = walker;
         Engine.Step(2);
         Press(KeyCode.K);
+        return chest;
+    }
+
+    [Fact]
+    public void ArrowChestOpensWhenTheFourKeysComeInOrder()
+    {
+        ccces chest = OpenedArrowChest();
         Assert.False(walker.enabled);
         KeyCode[] keys = Enumerable.Range(0, 4).Select(i => System.Enum.Parse<KeyCode>(Shown(i).name)).ToArray();
         foreach (KeyCode key in keys) Press(key);
@@ -46,11 +53,7 @@ public class PuzzleTests : SceneTest
     [Fact]
     public void WrongArrowKnocksThePlayerBackAndFreesHim()
     {
-        ccces chest = Chest(typeof(ccces)).GetComponent<ccces>();
-        chest.sprites = sprites;
-        chest.playermove = walker;
-        Engine.Step(2);
-        Press(KeyCode.K);
+        ccces chest = OpenedArrowChest();
         KeyCode wrong = Arrows.First(k => k.ToString() != Shown(0).name);
         Input.PressKey(wrong);
         Engine.Step();

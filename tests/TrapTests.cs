@@ -216,9 +216,9 @@ public class TrapTests : SceneTest
         GameObject homing = Trap("zuiz", 5, 5, true, typeof(zuiz));
         homing.GetComponent<zuiz>().boom = boom;
         Engine.Step();
-        float before = Vector3.Distance(homing.transform.position, hero.transform.position);
+        float before = (homing.transform.position - hero.transform.position).magnitude;
         Engine.Step(10);
-        Assert.True(Vector3.Distance(homing.transform.position, hero.transform.position) < before);
+        Assert.True((homing.transform.position - hero.transform.position).magnitude < before);
         Engine.Run(3);
         Assert.False(homing);
         Assert.True(GameObject.Find("boom(Clone)"));
