@@ -116,7 +116,7 @@ namespace UnityEngine
             if (routine == null) return null;
             var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
-            co.method = routine?.GetType().Name.Split('>')[0].TrimStart('<');
+            co.method = routine.GetType().Name.Split('>')[0].TrimStart('<');
             coroutines.Add(co);
             Advance(co);
             return co;
