@@ -116,7 +116,6 @@ namespace UnityEngine
             if (routine == null) return null;
             var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
-            co.method = routine.GetType().Name.Split('>')[0].TrimStart('<');
             coroutines.Add(co);
             Advance(co);
             return co;
@@ -175,10 +174,8 @@ namespace UnityEngine
             }
             else if (obj is Component c && !(c is Transform))
             {
-                c.destroyed = true;
-                c.gameObject?.components.Remove(c);
-                invokes.RemoveAll(i => i.target == c);
-                coroutines.RemoveAll(co => co.owner == c);
+                c.gameObject.components.Remove(c);
+                EndComponent(c);
             }
         }
 
@@ -186,13 +183,15 @@ namespace UnityEngine
         {
             g.destroyed = true;
             objects.Remove(g);
-            foreach (Component c in g.components)
-            {
-                c.destroyed = true;
-                invokes.RemoveAll(i => i.target == c);
-                coroutines.RemoveAll(co => co.owner == c);
-            }
+            foreach (Component c in g.components) EndComponent(c);
             foreach (Transform child in g.transform.children.ToList()) EndTree(child.gameObject);
+        }
+
+        static void EndComponent(Component c)
+        {
+            c.destroyed = true;
+            invokes.RemoveAll(i => i.target == c);
+            coroutines.RemoveAll(co => co.owner == c);
         }
 
         internal static void EndScene()
@@ -223,16 +222,14 @@ namespace UnityEngine
         }
 
         /// <summary>Instantiate: copies an object with its children and its components' field values.</summary>
-        internal static T Clone<T>(T original, Vector3? position, Quaternion? rotation, Transform parent) where T : Object
+        internal static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             var map = new Dictionary<Object, Object>();
-            GameObject copy = CopyTree(source, map);
+            GameObject copy = CopyTree(original, map);
             foreach (var pair in map.ToList()) if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-            if (parent != null) copy.transform.SetParent(parent, false);
-            if (position.HasValue) copy.transform.position = position.Value;
-            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
-            return (T)map[original];
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
+            return copy;
         }
 
         static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
@@ -254,9 +251,10 @@ namespace UnityEngine
 
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly) f.SetValue(to, Remap(f.GetValue(from), map));
+            for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
+                if (t != typeof(MonoBehaviour))
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsInitOnly) f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)
@@ -284,7 +282,6 @@ namespace UnityEngine
     public class Coroutine
     {
         internal MonoBehaviour owner;
-        internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal float waitUntil;
         internal Coroutine waitFor;
@@ -370,11 +367,10 @@ namespace UnityEngine
     /// <summary>The project's settings file: layer names and the scene build list.</summary>
     internal static class ProjectSettings
     {
-        static JsonElement root;
-        static JsonElement Root => root.ValueKind != JsonValueKind.Undefined ? root
-            : root = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ProjectSettings.json"))).RootElement;
-        internal static Dictionary<string, int> Layers => Root.GetProperty("layers").EnumerateObject().ToDictionary(p => p.Name, p => p.Value.GetInt32());
-        internal static string[] Scenes => Root.GetProperty("scenes").EnumerateArray().Select(s => s.GetString()).ToArray();
+        static readonly JsonElement Root =
+            JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ProjectSettings.json"))).RootElement;
+        internal static readonly Dictionary<string, int> Layers = Root.GetProperty("layers").EnumerateObject().ToDictionary(p => p.Name, p => p.Value.GetInt32());
+        internal static readonly string[] Scenes = Root.GetProperty("scenes").EnumerateArray().Select(s => s.GetString()).ToArray();
     }
 }
 

@@ -21,10 +21,8 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
-        public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            Engine.Clone(original, position, rotation, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Clone(original, null, null, parent);
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) =>
+            Engine.Clone(original, position, rotation);
 
         public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj, t);
 
@@ -35,7 +33,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool inScene;
         bool activeState = true;
         public string tag = "Untagged";
         public int layer;
@@ -46,7 +43,6 @@ namespace UnityEngine
         internal GameObject(string name, bool inScene, params Type[] types)
         {
             this.name = name;
-            this.inScene = inScene;
             bool rect = types.Contains(typeof(RectTransform));
             Attach(rect ? new RectTransform() : new Transform());
             foreach (Type t in types.Where(t => t != typeof(RectTransform))) AddComponent(t);
@@ -81,7 +77,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
         public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
-        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+        internal T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -115,8 +111,6 @@ namespace UnityEngine
         public override string name { get => owner.name; set => owner.name = value; }
         public string tag { get => owner.tag; set => owner.tag = value; }
         public T GetComponent<T>() => owner.GetComponent<T>();
-        public T[] GetComponents<T>() => owner.GetComponents<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string methodName, object value = null) => owner.SendMessage(methodName, value);
     }
 
@@ -138,9 +132,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value) =>
             Engine.Start(this, (IEnumerator)Engine.Call(this, methodName, value == null ? null : new[] { value }, true));
         public void StopCoroutine(Coroutine routine) => Engine.coroutines.Remove(routine);
-        public void StopCoroutine(IEnumerator routine) => Engine.coroutines.RemoveAll(c => c.stack.Contains(routine));
-        public void StopCoroutine(string methodName) => Engine.coroutines.RemoveAll(c => c.owner == this && c.method == methodName);
-        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public class Transform : Component, IEnumerable
