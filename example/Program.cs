@@ -29,7 +29,7 @@ class Program
     {
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "platformer-example");
         if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
-        SceneManager.LoadScene("Level_1");
+        Engine.Reset("Level_1");
         int wall = LayerMask.NameToLayer("wall"), playerLayer = LayerMask.NameToLayer("player");
 
         // The UI: health bar, coin label, collectible and tip labels, pause and game-over panels.

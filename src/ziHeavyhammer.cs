@@ -80,6 +80,7 @@ public class ziHeavyhammer : MonoBehaviour
                 if (CreatTime <= 0)
                 {
 
+                    CreatTime = 3f;
                     nomove = false;
                     kaiqi = false;
                     speed = 8;

@@ -22,7 +22,6 @@ namespace UnityEngine
         static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static float fixedAccumulator;
-        internal static bool inStep;
         internal static bool inFixedUpdate;
         internal static object pendingScene;
 
@@ -61,7 +60,6 @@ namespace UnityEngine
 
         static void Frame()
         {
-            inStep = true;
             Time.BeginFrame(FrameTime);
             AwakeAndStart();
             fixedAccumulator += Time.deltaTime;
@@ -80,7 +78,6 @@ namespace UnityEngine
             foreach (Component c in ActiveObjects().SelectMany(g => g.components.ToList())) (c as IFrameTicked)?.Tick(Time.deltaTime);
             RunDestroys();
             Input.Clear();
-            inStep = false;
             if (pendingScene != null) SceneManager.Switch();
         }
 
@@ -394,11 +391,11 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex) => Load(ByIndex(sceneBuildIndex));
         public static void LoadScene(string sceneName) => Load(ByName(sceneName));
 
+        /// <summary>The scene switches at the end of this frame, or of the next one for a call made between frames.</summary>
         static void Load(Scene s)
         {
             Engine.pendingScene = s;
             Debug.Log("LoadScene " + s.name);
-            if (!Engine.inStep) Switch();
         }
 
         internal static void Switch()

@@ -1,6 +1,6 @@
 // Stand-in for the game engine: plain 2D physics (axis-aligned boxes, gravity, impulses, push-out
-// from bodiless solids, rays, circle overlaps, trigger and collision messages). Not the engine
-// itself and no physics engine; written from the scripts' calls (see README).
+// from bodiless or held solids, rays, circle overlaps, trigger and collision messages). Not the
+// engine itself and no physics engine; written from the scripts' calls (see README).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -178,7 +178,9 @@ namespace UnityEngine
         internal static void Simulate(float dt)
         {
             var all = Colliders(-1).ToList();
-            var statics = all.Where(c => !c.isTrigger && c.attachedRigidbody == null).ToList();
+            // Solid: a collider with no body, or one whose body is held in place on both axes.
+            var statics = all.Where(c => !c.isTrigger &&
+                (c.attachedRigidbody == null || c.attachedRigidbody.constraints.HasFlag(RigidbodyConstraints2D.FreezePosition))).ToList();
             foreach (Rigidbody2D body in Engine.ActiveObjects().SelectMany(g => g.components).OfType<Rigidbody2D>().Where(b => !b.destroyed).ToList())
             {
                 Vector2 v = body.velocity + gravity * body.gravityScale * dt;
@@ -186,7 +188,7 @@ namespace UnityEngine
                 if ((body.constraints & RigidbodyConstraints2D.FreezePositionY) != 0) v.y = 0;
                 body.velocity = v;
                 body.transform.position += (Vector3)(v * dt);
-                if (!(body.GetComponent<BoxCollider2D>() is BoxCollider2D box) || box.isTrigger || !box.Live) continue;
+                if (!(body.GetComponent<BoxCollider2D>() is BoxCollider2D box) || box.isTrigger || !box.Live || statics.Contains(box)) continue;
                 foreach (Collider2D wall in statics)
                 {
                     Vector2 o = Overlap(box, wall);

@@ -187,6 +187,7 @@ public class HealthTests : SceneTest
         Drag(stick, -50);
         Engine.Step();
         button.onClick.Invoke();
+        Engine.Step();
         Assert.False(GameObject.Find("PLayer"));
         Assert.Equal(20f, 金币数.num);
     }
@@ -213,12 +214,11 @@ public class HealthTests : SceneTest
         Assert.Equal((false, 1f), (m.pauseGame.activeSelf, Time.timeScale));
     }
 
-    [Fact]
-    public void JoystickPauseMenuResumesSwitchesSoundOffAndLeaves()
+    /// <summary>The joystick pause menu of a started level, with its four items, sound panel and stick.</summary>
+    Timecontorl PauseMenu(out Joystick stick)
     {
-        WriteSave(1, 3, 1);
         Level();
-        Joystick stick = Make("stick", 100, 100, typeof(Joystick)).GetComponent<Joystick>();
+        stick = Make("stick", 100, 100, typeof(Joystick)).GetComponent<Joystick>();
         Timecontorl t = Make("Timecontorl", 0, 0, typeof(Timecontorl)).GetComponent<Timecontorl>();
         t.joystick = stick;
         t.shouzhis = new Image[4];
@@ -234,8 +234,16 @@ public class HealthTests : SceneTest
         t.onoroff = new[] { new Sprite { name = "off" }, new Sprite { name = "on" } };
         t.onandoff = new[] { Make("on", 0, 0, typeof(Image)).GetComponent<Image>(), Make("off", 0, 0, typeof(Image)).GetComponent<Image>() };
         t.shexiangji = GameObject.Find("Main Camera");
-        menu m = Object.FindObjectOfType<menu>();
         Engine.Step();
+        return t;
+    }
+
+    [Fact]
+    public void JoystickPauseMenuResumesSwitchesSoundOffAndLeaves()
+    {
+        WriteSave(1, 3, 1);
+        Timecontorl t = PauseMenu(out Joystick stick);
+        menu m = Object.FindObjectOfType<menu>();
 
         m.PauseGame();
         m.timezan();
@@ -269,7 +277,24 @@ public class HealthTests : SceneTest
         Music music = Object.FindObjectOfType<Music>();
         t.button.onClick.Invoke();
         Assert.Equal("clip7", music.audioSource.clip.name);
+        Engine.Step();
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Fact]
+    public void JoystickPauseMenuRestartsTheLevel()
+    {
+        Timecontorl t = PauseMenu(out Joystick stick);
+        Object.FindObjectOfType<menu>().timezan();
+        Drag(stick, 50);
+        Engine.Run(0.3f);
+        stick.OnPointerUp(null);
+        Engine.Step();
+        Music music = Object.FindObjectOfType<Music>();
+        t.button.onClick.Invoke();
+        Assert.Equal(("clip7", 1f), (music.audioSource.clip.name, Time.timeScale));
+        Engine.Step();
+        Assert.Equal(("Level_1", false), (SceneManager.GetActiveScene().name, (bool)t));
     }
 
     [Fact]

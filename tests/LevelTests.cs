@@ -11,7 +11,7 @@ public class LevelTests : SceneTest
     {
         WriteSave(5, 12, 0);
         金币数.num = 0;
-        SceneManager.LoadScene("Level_3");
+        Engine.Reset("Level_3");
         Player();
         Managers();
         GameObject prefab = Engine.Prefab("PlayerPrefab");
@@ -35,7 +35,7 @@ public class LevelTests : SceneTest
     public void ReachingANewLevelSavesIt()
     {
         WriteSave(5, 12, 1);
-        SceneManager.LoadScene("Level_6");
+        Engine.Reset("Level_6");
         Player();
         Managers();
 
@@ -87,7 +87,7 @@ public class LevelTests : SceneTest
     public void MapShowsTheReachedLevelAndOpensOnlyReachedDoors()
     {
         WriteSave(7, 0, 1);
-        SceneManager.LoadScene("选关");
+        Engine.Reset("选关");
         GameObject xiaokuang = Make("xiaokuang");
         Text world = Label(xiaokuang.transform, "Canvas/Text-1"), stage = Label(xiaokuang.transform, "Canvas/Text-2");
         Button b = Make("B", 0, 0, typeof(Button)).GetComponent<Button>();
@@ -109,6 +109,7 @@ public class LevelTests : SceneTest
         Assert.True(open.GetComponent<men>().An_B.activeSelf);
 
         b.onClick.Invoke();
+        Engine.Step();
         Assert.Equal(7, SceneManager.GetActiveScene().buildIndex);
     }
 
@@ -147,8 +148,10 @@ public class LevelTests : SceneTest
         ui.QuitGame();
         Assert.True(Application.hasQuit);
         ui.Level();
+        Engine.Step();
         Assert.Equal("选关", SceneManager.GetActiveScene().name);
-        list.StartPass();
+        Make("list", 0, 0, typeof(buttonces)).GetComponent<buttonces>().StartPass();
+        Engine.Step();
         Assert.Equal("lizi", SceneManager.GetActiveScene().name);
     }
 

@@ -255,6 +255,12 @@ public class TrapTests : SceneTest
         Assert.True(hammer.transform.position.y > 11);
         Engine.Run(1);
         Assert.True(hammer.transform.position.y < 11);
+        Engine.Run(2.5f);
+        Assert.InRange(hammer.transform.position.y, 5, 6.1f);
+        Engine.Run(4);
+        Assert.True(hammer.transform.position.y > 11);
+        Engine.Run(1.5f);
+        Assert.True(hammer.transform.position.y < 11);
     }
 
     [Fact]
@@ -267,6 +273,7 @@ public class TrapTests : SceneTest
         pit.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
         Engine.Run(0.4f);
         Assert.Equal(-1.15f, pit.transform.position.y, 3);
+        Assert.Equal(0f, hero.transform.position.y, 3);
         Engine.Run(0.3f);
         Assert.True(pit.transform.position.y < -1.16f);
         Engine.Run(0.7f);
