@@ -238,6 +238,17 @@ public class HealthTests : SceneTest
         return t;
     }
 
+    /// <summary>Moves the highlight one item right and confirms it; gives the music that plays the sounds.</summary>
+    static Music NextAndConfirm(Timecontorl t, Joystick stick)
+    {
+        Drag(stick, 50);
+        Engine.Run(0.3f);
+        stick.OnPointerUp(null);
+        Engine.Step();
+        t.button.onClick.Invoke();
+        return Object.FindObjectOfType<Music>();
+    }
+
     [Fact]
     public void JoystickPauseMenuResumesSwitchesSoundOffAndLeaves()
     {
@@ -270,12 +281,7 @@ public class HealthTests : SceneTest
         Assert.False(t.shexiangji.GetComponent<AudioListener>().enabled);
         Assert.Equal(0, SaveGame.LoadGame().music);
 
-        Drag(stick, 50);
-        Engine.Run(0.3f);
-        stick.OnPointerUp(null);
-        Engine.Step();
-        Music music = Object.FindObjectOfType<Music>();
-        t.button.onClick.Invoke();
+        Music music = NextAndConfirm(t, stick);
         Assert.Equal("clip7", music.audioSource.clip.name);
         Engine.Step();
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
@@ -286,12 +292,7 @@ public class HealthTests : SceneTest
     {
         Timecontorl t = PauseMenu(out Joystick stick);
         Object.FindObjectOfType<menu>().timezan();
-        Drag(stick, 50);
-        Engine.Run(0.3f);
-        stick.OnPointerUp(null);
-        Engine.Step();
-        Music music = Object.FindObjectOfType<Music>();
-        t.button.onClick.Invoke();
+        Music music = NextAndConfirm(t, stick);
         Assert.Equal(("clip7", 1f), (music.audioSource.clip.name, Time.timeScale));
         Engine.Step();
         Assert.Equal(("Level_1", false), (SceneManager.GetActiveScene().name, (bool)t));
