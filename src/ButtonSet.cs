@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 道具类
 /// </summary>
-public class ButtonSet : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+public class ButtonSet : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerExitHandler
 {//道具获取的码，下次获取的道具在加载
 
     /// <summary>
@@ -178,8 +178,7 @@ public class ButtonSet : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         }
     }
     /// <summary>
-    /// Leaving the button stops the hold repeat, but the interface list does not include
-    /// IPointerExitHandler.
+    /// Leaving the button stops the hold repeat.
     /// </summary>
     public void OnPointerExit(PointerEventData eventData)
     {

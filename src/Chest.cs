@@ -22,8 +22,8 @@ public class Chest : MonoBehaviour
     }
     void Update()
     {
-        // condition1 is set only by a collision with the Player and is never cleared here, so K
-        // can reopen the chest and roll a new sequence.
+        // condition1 is set by a collision with the Player and cleared when he leaves; while he
+        // stays, K can reopen the chest and roll a new sequence.
         if (condition1 && Input.GetKeyDown(KeyCode.K))
         {
             Debug.Log("开启宝箱");
@@ -69,7 +69,7 @@ public class Chest : MonoBehaviour
         {
             string zi = zhh(a[i]);
             Debug.Log("按下的按键为：" + keydownn);
-            abc();
+            StartCoroutine(abc());
 
             // "mr" is the starting value of keydownn and marks that no key has been recorded yet.
             if (zi.Equals(keydownn)&&anykey==true && keydownn!="mr")
@@ -135,6 +135,14 @@ public class Chest : MonoBehaviour
         if(collision.collider.tag =="Player")
         {
             condition1 = true;
+        }
+    }
+
+    private void OnCollisionExit2D(Collision2D collision)
+    {
+        if (collision.collider.tag == "Player")
+        {
+            condition1 = false;
         }
     }
 }

@@ -65,7 +65,8 @@ public class NPC : MonoBehaviour
                else
                {
                    // First press starts from line zero; an is reset to zero only after the last
-                   // line finishes.
+                   // line finishes, whose pending hide is dropped here.
+                   CancelInvoke("des");
                    textList.Clear();
                    index = 0;
                    an = an + 1;
@@ -100,8 +101,10 @@ public class NPC : MonoBehaviour
     private void OnTriggerExit2D(Collider2D collision)
     {
 
-        // Any collider leaving clears cp, not only the player.
-        cp = false;
+        if (collision.tag == "Player")
+        {
+            cp = false;
+        }
     }
     /// <summary>
     /// 角色进入npc碰撞盒子的碰撞体事件
@@ -124,13 +127,16 @@ public class NPC : MonoBehaviour
     void getTextFile()
     {
 
-        // Text is split on '|'; two adjacent separators give an empty line, whose typing loop
-        // never runs.
+        // Text is split on '|'; an empty line (two adjacent separators) is left out, since its
+        // typing loop would never run and the dialogue would stop there.
         string[] lineArray = wenben.Split('|');
         foreach (var line in lineArray)
         {
             Debug.Log("文本获取22：" + line);
-            textList.Add(line);
+            if (line.Length > 0)
+            {
+                textList.Add(line);
+            }
 
         }
     }

@@ -33,8 +33,10 @@ public class 特殊_Over手指 : MonoBehaviour
             FindObjectOfType<GameOver>();
 
           
-                // Reloads by scene name, so any selection restarts the level from the beginning.
+                // Reloads by scene name, so any selection restarts the level from the beginning;
+                // the panel is shown while time is stopped, so the time scale is restored.
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+                Time.timeScale = 1;
             
         });
 

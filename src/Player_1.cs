@@ -160,17 +160,9 @@ public class Player_1 : MonoBehaviour
         {
             bodyright = true;
         }
-        else
-        {
-            bodyright = false;
-        }
         if (isPengzhuang2 && direction > 0)
         {
             bodyleft = true;
-        }
-        else
-        {
-            bodyleft = false;
         }
 
     }
@@ -183,7 +175,7 @@ public class Player_1 : MonoBehaviour
         //根据人物的朝向旋转射线（人物朝向上下，射线长度参数也会跟着转向上下）
         float y = transform.localScale.y;
         // 脚下射线方向
-        Vector2 verticalRay = new Vector2(0, y);
+        Vector2 verticalRay = new Vector2(0, -y);
         //根据人物的朝向旋转射线（人物朝向左右，射线长度参数也会跟着转向左右）
         float x = transform.localScale.x;
         // 身前身后的射线方向
@@ -339,9 +331,12 @@ public class Player_1 : MonoBehaviour
 
     public void Charging()
     {
-        // Each call refills the jetpack by half a tick, so a full 110-tick drain takes 220 calls
-        // to recover.
-        times -= 0.5f;
+        // Each call refills the jetpack by half a tick until it is full (times 0), so a full
+        // 110-tick drain takes 220 calls to recover.
+        if (times > 0)
+        {
+            times -= 0.5f;
+        }
     }
     public void JumpBT()
     {

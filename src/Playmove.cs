@@ -9,6 +9,7 @@ public class Playmove : MonoBehaviour
     public float jumpForce;
 
     bool one;
+    bool jumpKey;
     public bool inJump;
     public bool inGround;
 
@@ -78,7 +79,12 @@ public class Playmove : MonoBehaviour
 
     void Update()
     {
-        
+        // Key-down lasts one frame, and a frame may run no physics step, so the press is kept
+        // until the next FixedUpdate.
+        if (Input.GetKeyDown(KeyCode.W))
+        {
+            jumpKey = true;
+        }
     }
 
     /// <summary>
@@ -106,13 +112,15 @@ public class Playmove : MonoBehaviour
         transform.Translate(Vector3.right * num * speed*Time.deltaTime);
 
 
-        // A jump needs inGround, which is set only by touching Ground or Brick.
-        if(Input.GetKeyDown(KeyCode.W)&&inGround)
+        // A jump needs inGround, which is set only by touching Ground or Brick. The press is seen
+        // here when a physics step runs in its frame, or kept by Update when none does.
+        if((Input.GetKeyDown(KeyCode.W)||jumpKey)&&inGround)
         {
             inJump = true;
             inGround=false;
             rigi.velocity = new Vector2(rigi.velocity.x,jumpForce);
         }
+        jumpKey = false;
 
         // one tracks whether the sprite currently faces left; the scale x flips sign only on the
         // first frame of a direction change.

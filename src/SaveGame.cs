@@ -138,18 +138,23 @@ public class SaveGame
             // Each call ends with the file closed, so save and load must not run at the same time
             // on the same path.
             file = File.Open(Application.persistentDataPath + "/game_SaveData/inventory.json", FileMode.Open);//打开文件
-                                                                                                                //data如何读取文件
-            BinaryReader reader = new BinaryReader(file);
-            string data1 = reader.ReadString();//读取加密后的json数据
+            try
+            {
+                //data如何读取文件
+                BinaryReader reader = new BinaryReader(file);
+                string data1 = reader.ReadString();//读取加密后的json数据
 
-            string end = RijndaelDecrypt(data1, "REPLACE_WITH_32_CHAR_SECRET_KEY!");
+                string end = RijndaelDecrypt(data1, "REPLACE_WITH_32_CHAR_SECRET_KEY!");
 
-            // A file that fails to decrypt or parse throws here and leaves the stream open.
-            SaveData saveData = JsonMapper.ToObject<SaveData>(end);
+                // A file that fails to decrypt or parse throws here; the stream is still closed.
+                SaveData saveData = JsonMapper.ToObject<SaveData>(end);
 
-            file.Close();//关闭文件
-
-            return saveData;
+                return saveData;
+            }
+            finally
+            {
+                file.Close();//关闭文件
+            }
 
         }
         else if (!File.Exists(Application.persistentDataPath + "/game_SaveData/inventory.json"))

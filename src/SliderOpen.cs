@@ -69,4 +69,12 @@ public class SliderOpen : MonoBehaviour
             condition1 = true;
         }
     }
+
+    private void OnCollisionExit2D(Collision2D collision)
+    {
+        if (collision.collider.tag == "Player")
+        {
+            condition1 = false;
+        }
+    }
 }

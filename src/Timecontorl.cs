@@ -118,7 +118,11 @@ public class Timecontorl : MonoBehaviour
     {
         
         direction = joystick.Horizontal;
-
+        // A released stick ends the hold, so the next push waits its 0.27 s again.
+        if (direction == 0)
+        {
+            i = 0;
+        }
 
         if (direction>0)
         {
@@ -136,8 +140,8 @@ public class Timecontorl : MonoBehaviour
                 if ((Time.realtimeSinceStartup - timestar) >= 0.27 && direction > 0)
                 {
                     FindObjectOfType<Music>().Play_Music(6);
-                    // Wraps past the end: 5 is reset to 0, so the increment that follows gives 1.
-                    if (dangqianweizhi > 4)
+                    // Wraps past the end: 4 is reset to 0, so the increment that follows gives 1.
+                    if (dangqianweizhi >= 4)
                     {
                         dangqianweizhi = 0;
                     }
@@ -168,14 +172,14 @@ public class Timecontorl : MonoBehaviour
             }
             if (!yinyuecontor)
             {
-                if (dangqianweizhi < 0)
-                {
-                    // Wraps below zero to 5 before the timed step is taken.
-                    dangqianweizhi = 5;
-                }
                 if ((Time.realtimeSinceStartup - timestar) >= 0.27 && direction < 0)
                 {
                     FindObjectOfType<Music>().Play_Music(6);
+                    // Wraps past the start: 1 is set to 5, so the decrement that follows gives 4.
+                    if (dangqianweizhi <= 1)
+                    {
+                        dangqianweizhi = 5;
+                    }
                     i = 0;
                     timestar = 0;
                     dangqianweizhi--;

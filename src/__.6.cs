@@ -16,12 +16,6 @@ public class 金币 : MonoBehaviour
         
     }
 
-    private void desNum()
-    {
-        Destroy(shu);
-        shu.active = false;
-    }
-
     /// <summary>
     /// On touching the Player this adds 1 to 金币数.num and 1 to GameUI.collectNum, plays clip 5 and
     /// spawns shu one unit above.
@@ -31,8 +25,8 @@ public class 金币 : MonoBehaviour
         if (collision.collider.tag == "Player")
         {
             Destroy(this.gameObject);
-            Instantiate(shu, transform.position + new Vector3(0, 1, 0), transform.rotation);
-            Invoke("desNum", 0.5f);
+            // The popup copy is removed 0.5 s later; an Invoke on this coin would end with the coin.
+            Destroy(Instantiate(shu, transform.position + new Vector3(0, 1, 0), transform.rotation), 0.5f);
             FindObjectOfType<Music>().Play_Music(5);
             金币数.num = 金币数.num+1;
             GameUI.collectNum = GameUI.collectNum + 1;

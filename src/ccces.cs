@@ -47,7 +47,8 @@ public class ccces : MonoBehaviour
 
 
     /// <summary>
-    /// Failure: knocks the player left at speed 10, stops checking and gives control back.
+    /// Failure: knocks the player left at speed 10, stops checking, resets the sequence and gives
+    /// control back.
     /// </summary>
     private void wasd()
     {
@@ -55,6 +56,8 @@ public class ccces : MonoBehaviour
         keyEnd = true;
 
         dirFF.Clear();
+        index = 0;
+        OKnum = 1;
         playermove.enabled = true;
     }
     void W()
@@ -306,6 +309,14 @@ public class ccces : MonoBehaviour
         if (collision.collider.tag == "Player")
         {
             condition1 = true;
+        }
+    }
+
+    private void OnCollisionExit2D(Collision2D collision)
+    {
+        if (collision.collider.tag == "Player")
+        {
+            condition1 = false;
         }
     }
 }

@@ -103,7 +103,7 @@ public class player : MonoBehaviour
 
         float y = transform.localScale.y;
         // 脚下射线方向
-        Vector2 verticalRay = new Vector2(0, y);
+        Vector2 verticalRay = new Vector2(0, -y);
         //根据人物的朝向旋转射线（人物朝向左右，射线长度参数也会跟着转向左右）
         float x = transform.localScale.x;
         // 身前身后的射线方向
@@ -165,6 +165,11 @@ public class player : MonoBehaviour
                 rig.velocity = new Vector2(rig.velocity.x, 3);
                 Destroy(rfoot.collider.gameObject);
                 Destroy(rfoot.collider.gameObject);
+                // One life a stomp: an enemy under both feet was counted by the left foot.
+                if (!lfoot || lfoot.collider != rfoot.collider)
+                {
+                    jianxue();
+                }
             }
             if (rfoot.collider.tag == "pz")
             {

@@ -65,9 +65,12 @@ public class tizi : MonoBehaviour
     }
     private void OnTriggerExit2D(Collider2D collision)
     {
-        pen = false;
-        startPa = false;
-        playrun.enabled = true;
-        rigi.gravityScale = 1;
+        if (collision.tag == "Player")
+        {
+            pen = false;
+            startPa = false;
+            playrun.enabled = true;
+            rigi.gravityScale = 1;
+        }
     }
 }

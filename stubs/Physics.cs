@@ -232,11 +232,19 @@ namespace UnityEngine
                 }
             }
             foreach (var pair in contacts.Where(p => !now.Contains(p)).ToList())
-                if ((pair.Item1.isTrigger || pair.Item2.isTrigger) && !pair.Item1.destroyed && !pair.Item2.destroyed)
+            {
+                if (pair.Item1.destroyed || pair.Item2.destroyed) continue;
+                if (pair.Item1.isTrigger || pair.Item2.isTrigger)
                 {
                     Send(pair.Item1, "OnTriggerExit2D", pair.Item2);
                     Send(pair.Item2, "OnTriggerExit2D", pair.Item1);
                 }
+                else
+                {
+                    Send(pair.Item1, "OnCollisionExit2D", new Collision2D { collider = pair.Item2 });
+                    Send(pair.Item2, "OnCollisionExit2D", new Collision2D { collider = pair.Item1 });
+                }
+            }
             contacts.Clear();
             contacts.UnionWith(now);
         }

@@ -113,6 +113,7 @@ namespace UnityEngine.EventSystems
 
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerExitHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }
 }
 

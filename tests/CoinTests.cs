@@ -46,6 +46,8 @@ public class CoinTests : SceneTest
         Engine.Step();
         Assert.Equal(10f, 金币数.num);
         Assert.True(GameObject.Find("popup(Clone)"));
+        Engine.Run(0.5f);
+        Assert.False(GameObject.Find("popup(Clone)"));
     }
 
     [Fact]

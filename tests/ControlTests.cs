@@ -161,7 +161,8 @@ public class ControlTests : SceneTest
 
         while (body.GetComponent<Rigidbody2D>().velocity.y > 0) Engine.Step();
         Vector3 at = body.transform.position;
-        GameObject foe = Make("foe", at.x + 0.3f, at.y - 0.9f, typeof(BoxCollider2D));
+        // The foot ray's start is just above the enemy as the player comes down onto it.
+        GameObject foe = Make("foe", at.x + 0.3f, at.y - 0.97f, typeof(BoxCollider2D));
         foe.layer = LayerMask.NameToLayer("enemy");
         foe.GetComponent<BoxCollider2D>().size = new Vector2(0.6f, 0.6f);
         foe.GetComponent<BoxCollider2D>().isTrigger = true;
@@ -228,6 +229,14 @@ public class ControlTests : SceneTest
         Engine.Step();
         Assert.Equal(8f, body.GetComponent<Rigidbody2D>().velocity.y, 0);
 
+        // In slow time a frame may run no physics step; W pressed on such a frame still jumps.
+        Engine.Run(2);
+        Time.timeScale = 0.5f;
+        Input.PressKey(KeyCode.W);
+        Engine.Step(2);
+        Assert.Equal(8f, body.GetComponent<Rigidbody2D>().velocity.y, 0);
+        Time.timeScale = 1;
+
         GameObject foe = Solid("foe", body.transform.position.x + 1.5f, body.transform.position.y, 0.5f, 0.5f, 9);
         foe.tag = "Emeny";
         Engine.Step();
@@ -251,6 +260,11 @@ public class ControlTests : SceneTest
         for (int i = 0; i < 25; i++) { Input.HoldKey(KeyCode.Space); Engine.Step(); }
         Assert.Equal(0, body.GetComponent<Rigidbody2D>().gravityScale);
         Assert.InRange(body.transform.position.y, 2.5f, 3.3f);
+        GameObject passer = Make("passer", 5, 5.5f, typeof(BoxCollider2D));
+        Engine.Step();
+        passer.transform.position = new Vector3(50, 5.5f, 0);
+        Engine.Step();
+        Assert.Equal((true, false, 0f), (t.startPa, t.playrun.enabled, body.GetComponent<Rigidbody2D>().gravityScale));
         Drag(joystick, 50);
         Engine.Step(10);
         Assert.Equal(5.6f, body.transform.position.x, 1);

@@ -189,7 +189,7 @@ public class HealthTests : SceneTest
         button.onClick.Invoke();
         Engine.Step();
         Assert.False(GameObject.Find("PLayer"));
-        Assert.Equal(20f, 金币数.num);
+        Assert.Equal((20f, 1f), (金币数.num, Time.timeScale));
     }
 
     [Fact]
@@ -238,13 +238,19 @@ public class HealthTests : SceneTest
         return t;
     }
 
-    /// <summary>Moves the highlight one item right and confirms it; gives the music that plays the sounds.</summary>
-    static Music NextAndConfirm(Timecontorl t, Joystick stick)
+    /// <summary>Holds the stick to one side long enough for one step, then lets go.</summary>
+    static void Step(Joystick stick, float dx)
     {
-        Drag(stick, 50);
+        Drag(stick, dx);
         Engine.Run(0.3f);
         stick.OnPointerUp(null);
         Engine.Step();
+    }
+
+    /// <summary>Moves the highlight one item right and confirms it; gives the music that plays the sounds.</summary>
+    static Music NextAndConfirm(Timecontorl t, Joystick stick)
+    {
+        Step(stick, 50);
         t.button.onClick.Invoke();
         return Object.FindObjectOfType<Music>();
     }
@@ -285,6 +291,21 @@ public class HealthTests : SceneTest
         Assert.Equal("clip7", music.audioSource.clip.name);
         Engine.Step();
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Fact]
+    public void JoystickPauseMenuWrapsAtBothEnds()
+    {
+        Timecontorl t = PauseMenu(out Joystick stick);
+        menu m = Object.FindObjectOfType<menu>();
+        m.PauseGame();
+        m.timezan();
+        Step(stick, -50);
+        Assert.True(t.shouzhis[3].gameObject.activeSelf);
+        Step(stick, 50);
+        Assert.True(t.shouzhis[0].gameObject.activeSelf);
+        t.button.onClick.Invoke();
+        Assert.Equal((false, 1f), (m.pauseGame.activeSelf, Time.timeScale));
     }
 
     [Fact]

@@ -44,22 +44,34 @@ public class PuzzleTests : SceneTest
     {
         ccces chest = OpenedArrowChest();
         Assert.False(walker.enabled);
-        KeyCode[] keys = Enumerable.Range(0, 4).Select(i => System.Enum.Parse<KeyCode>(Shown(i).name)).ToArray();
+        KeyCode[] keys = Enumerable.Range(0, 4).Select(ShownKey).ToArray();
         foreach (KeyCode key in keys) Press(key);
         Assert.Equal((5, true), (chest.OKnum, chest.keyEnd));
         Assert.False(walker.enabled);
     }
 
+    static KeyCode ShownKey(int i) => System.Enum.Parse<KeyCode>(Shown(i).name);
+
     [Fact]
-    public void WrongArrowKnocksThePlayerBackAndFreesHim()
+    public void WrongArrowKnocksThePlayerBackAndARetryStartsOver()
     {
         ccces chest = OpenedArrowChest();
-        KeyCode wrong = Arrows.First(k => k.ToString() != Shown(0).name);
+        Press(ShownKey(0));
+        KeyCode wrong = Arrows.First(k => k.ToString() != Shown(1).name);
         Input.PressKey(wrong);
         Engine.Step();
         Assert.Equal(new Vector2(-10, 0), walker.GetComponent<Rigidbody2D>().velocity);
         Assert.True(walker.enabled);
-        Assert.Equal(1, chest.OKnum);
+        Assert.Equal((1, 0), (chest.OKnum, chest.index));
+
+        Engine.Step(5);
+        walker.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        walker.transform.position = Vector3.zero;
+        Engine.Step();
+        Press(KeyCode.K);
+        KeyCode[] keys = Enumerable.Range(0, 4).Select(ShownKey).ToArray();
+        foreach (KeyCode key in keys) Press(key);
+        Assert.Equal((5, true), (chest.OKnum, chest.keyEnd));
     }
 
     [Fact]
@@ -71,6 +83,7 @@ public class PuzzleTests : SceneTest
         Assert.Null(Shown(0));
         Press(KeyCode.K);
         Assert.All(Enumerable.Range(0, 4), i => Assert.Contains(Shown(i), sprites));
+        Assert.Equal(("K", true), (chest.keydownn, chest.anykey));
     }
 
     (SliderOpen open, huakuai slider, Text status) SliderChest()
@@ -125,6 +138,13 @@ public class PuzzleTests : SceneTest
         Assert.Equal(x, slider.transform.position.x, 1);
         Assert.False(SliderOpen.IsIng);
 
+        // Knocked away from the chest, K does nothing; back at it, K starts the slider again.
+        Input.PressKey(KeyCode.K);
+        Engine.Step();
+        Assert.Equal((false, true), (SliderOpen.IsIng, walker.enabled));
+        walker.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        walker.transform.position = Vector3.zero;
+        Engine.Step();
         Input.PressKey(KeyCode.K);
         Engine.Step();
         Assert.True(slider.enabled);

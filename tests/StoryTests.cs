@@ -20,8 +20,7 @@ public class StoryTests : SceneTest
         }
     }
 
-    [Fact]
-    public void NpcTypesItsLinesOnBOnlyInsideItsTrigger()
+    static NPC Npc(string wenben)
     {
         NPC npc = Make("NPC", 0, 0, typeof(BoxCollider2D), typeof(NPC)).GetComponent<NPC>();
         npc.GetComponent<BoxCollider2D>().isTrigger = true;
@@ -29,8 +28,15 @@ public class StoryTests : SceneTest
         npc.txt = Label();
         npc.kuang = Make("kuang");
         npc.kuang.SetActive(false);
-        npc.wenben = "ab|cde";
+        npc.wenben = wenben;
         npc.Txtspeed = 0.1f;
+        return npc;
+    }
+
+    [Fact]
+    public void NpcTypesItsLinesOnBOnlyInsideItsTrigger()
+    {
+        NPC npc = Npc("ab|cde");
         GameObject p = Player(20, 0);
         Engine.Step();
         npc.Bbut.onClick.Invoke();
@@ -55,6 +61,19 @@ public class StoryTests : SceneTest
         Engine.Run(0.1f);
         npc.Bbut.onClick.Invoke();
         Assert.Equal("c", npc.txt.text.Trim());
+    }
+
+    [Fact]
+    public void NpcPassesOverAnEmptyLineAndHidesItsBox()
+    {
+        NPC npc = Npc("ab||c");
+        Player(0, 0);
+        Engine.Step();
+        npc.Bbut.onClick.Invoke();
+        Engine.Run(0.5f);
+        Assert.Equal("c", npc.txt.text);
+        Engine.Run(2);
+        Assert.False(npc.kuang.activeSelf);
     }
 
     [Fact]
