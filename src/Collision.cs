@@ -132,7 +132,8 @@ public class Collision : MonoBehaviour
             FindObjectOfType<GameManger>().Fantan();//敌人的死亡由人物站在他头上触发
         }
 
-        if (DownHit && DownHit.collider.tag == "Player")
+        // The second top ray; a stomp that both rays see counts once.
+        else if (DownHit && DownHit.collider.tag == "Player")
         {
             FindObjectOfType<Music>().Play_Music(0);
             FindObjectOfType<Music>().diren_Die();
@@ -144,7 +145,7 @@ public class Collision : MonoBehaviour
         float xx = transform.position.x - play.transform.position.x;
 
         //进入监听
-        if (xx <= 5 || xx >= -5)
+        if (xx <= 5 && xx >= -5)
         {
 
 

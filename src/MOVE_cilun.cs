@@ -64,9 +64,9 @@ public class MOVE_cilun : MonoBehaviour
         else
         {
             trans2 = trans1;
-            // Uses fixedTime, so all objects with the same HZ stay in phase; newdir -1 inverts the
-            // wave.
-            trans2.y = Mathf.Sin(newdir * Time.fixedTime * Mathf.PI * HZ) * zhenFu + trans1.y;
+            // Uses the game time, so all objects with the same HZ stay in phase; newdir -1 inverts
+            // the wave.
+            trans2.y = Mathf.Sin(newdir * Time.time * Mathf.PI * HZ) * zhenFu + trans1.y;
             transform.position = trans2;
         }
 

@@ -18,7 +18,7 @@ public class Now : MonoBehaviour
         trans2 = trans1;
         // The offset is sin(π·HZ·t)·zhenFu around the Awake position, so HZ=1 gives one full bob
         // every 2 seconds, swinging ±zhenFu units.
-        trans2.y = Mathf.Sin(Time.fixedTime * Mathf.PI * HZ) * zhenFu + trans1.y;
+        trans2.y = Mathf.Sin(Time.time * Mathf.PI * HZ) * zhenFu + trans1.y;
         this.transform.position = trans2;
     }
 }

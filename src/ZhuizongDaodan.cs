@@ -17,10 +17,10 @@ public class ZhuizongDaodan : MonoBehaviour
     public float x2, y2;
     public float times = 0;
     /// <summary>
-    /// These flags are static, so one missile starting turns on every missile in the scene.
+    /// Each missile's own flags: the player nearing one missile starts only that one.
     /// </summary>
-    public static bool kaiqi_Static;
-    public static bool kaiqi_sta;
+    public bool kaiqi_Static;
+    public bool kaiqi_sta;
     public static bool diaoyong;
     void Start()
     {
@@ -75,7 +75,7 @@ public class ZhuizongDaodan : MonoBehaviour
 
     }
     /// <summary>
-    /// Any trigger blows the missile up and hurts the player, not only a player hit.
+    /// Any trigger blows the missile up; only a player hit hurts the player.
     /// </summary>
     void OnTriggerEnter2D(Collider2D collision)
     {
@@ -83,12 +83,12 @@ public class ZhuizongDaodan : MonoBehaviour
         if (collision.gameObject.tag == "Player")
         {
             mubiao2 = GameObject.FindGameObjectWithTag("Player");
+            // reduce ignores hits during invincibility.
+            FindObjectOfType<GameManger>().reduce();
         }
 
         Instantiate(boom, this.transform.position, this.transform.rotation);
         Destroy(this.gameObject);
-        // reduce ignores hits during invincibility.
-        FindObjectOfType<GameManger>().reduce();
     }
     void zui()
     {

@@ -50,17 +50,19 @@ public class emenyMove : MonoBehaviour
 
 
 
-        if (hit && hit.collider.tag=="Player")
+        // cai marks the stomp, so one landing bounces the player once and queues des once.
+        if (hit && hit.collider.tag=="Player" && !cai)
         {
+            cai = true;
             // Impulse of 5.3 upward bounces the player; des then runs 0.2 s later.
             rigidbody2.AddForce(new Vector3(0,5.3f,0),ForceMode2D.Impulse);
 
             Debug.Log("LTop");
-            // Several frames can queue des before it runs; all call Destroy on the same object.
             Invoke("des", 0.2f);
         }
-        if (hitR && hitR.collider.tag == "Player")
+        if (hitR && hitR.collider.tag == "Player" && !cai)
         {
+            cai = true;
             rigidbody2.AddForce(new Vector3(0, 5.3f, 0), ForceMode2D.Impulse);
             Debug.Log("LTop");
             Invoke("des", 0.2f);
@@ -120,7 +122,7 @@ public class emenyMove : MonoBehaviour
             if (hiRR.collider.tag == "Player")
             {
 
-                FindObjectOfType<GameManger>().reduce(1);
+                FindObjectOfType<GameManger>().reduce(-1);
                 Debug.Log("检测");
             }
 

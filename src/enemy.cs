@@ -52,12 +52,12 @@ public class enemy : MonoBehaviour
         Vector2 direction2 = new Vector2(a2,0);
 
         // The ray direction follows localScale.x, so a negative x scale casts both rays the other
-        // way.
+        // way; the left ray points opposite the right one, out of the body.
         RaycastHit2D right = Raycast(new Vector2(0.6f, 0), direction2, 0.2f, layer);
 
       
 
-        RaycastHit2D left=Raycast(new Vector2(-0.4f, 0), direction2, 0.2f, layer);
+        RaycastHit2D left=Raycast(new Vector2(-0.4f, 0), -direction2, 0.2f, layer);
 
         // Truncating to int means x is 0 whenever both positions truncate to the same integer,
         // e.g. 2.9 and 2.1, or -0.5 and 0.5.

@@ -77,8 +77,8 @@ public class feixing : MonoBehaviour
             float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg + 180;
             Quaternion ang= Quaternion.AngleAxis(angle, transform.forward);
             transform.rotation = Quaternion.AngleAxis(angle, transform.forward);
-            // Both axes are compared against julix; juliy does not take part in this check.
-            if (Math.Abs(mubiao2.transform.position.x - gameObject.transform.position.x) < julix  && Math.Abs(mubiao2.transform.position.y - gameObject.transform.position.y) < julix )
+            // The x distance is compared against julix and the y distance against juliy.
+            if (Math.Abs(mubiao2.transform.position.x - gameObject.transform.position.x) < julix  && Math.Abs(mubiao2.transform.position.y - gameObject.transform.position.y) < juliy )
             {
 
                 // Translate is in local space, so after the rotation above this moves toward the

@@ -16,6 +16,7 @@ public class jiguang : MonoBehaviour
     public Sprite sp;
     public Sprite sp2;
     int i;
+    bool kaishi;
     void Start()
     {
         
@@ -27,11 +28,11 @@ public class jiguang : MonoBehaviour
         times2 += Time.deltaTime;
         times+=Time.deltaTime;
 
-        // True for every frame in which times2 is between 3 and 4, and times2 is never reset, so
-        // the cycle coroutine starts on each of those frames.
-        if ((int)times2 == 3)
+        // True for every frame in which times2 is between 3 and 4; kaishi lets the endless cycle
+        // coroutine start on the first of them only.
+        if ((int)times2 == 3 && !kaishi)
         {
-            
+            kaishi = true;
             StartCoroutine("DoForAndDelay",1f);
         }
         

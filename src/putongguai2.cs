@@ -46,21 +46,18 @@ public class putongguai2 : MonoBehaviour
     void Update()
     {
 
-        // Rays are refreshed in Update and consumed in FixedUpdate.
-        leftHit = Raycast(new Vector2(0, 0f), Vector2.left, lenght, layer);
-        RightHit = Raycast(new Vector2(0, 0f), Vector2.right, lenght, layer);
-
-        TopHit = Raycast(new Vector2(x, 0.1f), Vector2.up, lenght, layer);
-        DownHit = Raycast(new Vector2(-x, 0.1f), Vector2.up, lenght, layer);
-      
     }
 
     public void FixedUpdate()
     {
 
+        // Rays are refreshed on each physics step that consumes them.
+        leftHit = Raycast(new Vector2(0, 0f), Vector2.left, lenght, layer);
+        RightHit = Raycast(new Vector2(0, 0f), Vector2.right, lenght, layer);
 
+        TopHit = Raycast(new Vector2(x, 0.1f), Vector2.up, lenght, layer);
+        DownHit = Raycast(new Vector2(-x, 0.1f), Vector2.up, lenght, layer);
 
-       
          Move();
 
         Pengzhuang();
@@ -152,8 +149,9 @@ public class putongguai2 : MonoBehaviour
             }
 
         }
-        // DownHit also casts upward, offset by -x, so it is a second top ray.
-        if (DownHit)
+        // DownHit also casts upward, offset by -x, so it is a second top ray; a stomp that both
+        // rays see counts once.
+        else if (DownHit)
         {
             if (DownHit.collider.tag == "Player")
             {

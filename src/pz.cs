@@ -16,8 +16,8 @@ public class pz : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Always moves at 2 units per second; the speed field is not read.
-        transform.Translate(Vector3.left * dir * 2 * Time.deltaTime);
+        // Moves at speed units per second.
+        transform.Translate(Vector3.left * dir * speed * Time.deltaTime);
         
     }
 

@@ -78,15 +78,18 @@ public class tankMove : MonoBehaviour
         RaycastHit2D rayDownDirON = Raycast(new Vector2(R, Hei), Vector2.right, chang, ground);
         
         
-        if (LTop && LTop.collider.tag == "Player")
+        // cai marks the stomp, so one landing bounces the player once and queues des once.
+        if (LTop && LTop.collider.tag == "Player" && !cai)
         {
+            cai = true;
             rigidbody2.AddForce(new Vector3(0, 5.3f, 0), ForceMode2D.Impulse);
             Debug.Log("LTop");
             Invoke("des", 0.2f);
         }
 
-        if (RTop && RTop.collider.tag == "Player")
+        if (RTop && RTop.collider.tag == "Player" && !cai)
         {
+            cai = true;
             rigidbody2.AddForce(new Vector3(0, 5.3f, 0), ForceMode2D.Impulse);
             Debug.Log("LTop");
             Invoke("des", 0.2f);
@@ -131,7 +134,7 @@ public class tankMove : MonoBehaviour
         {
             if (RBottom.collider.tag == "Player")
             {
-                FindObjectOfType<GameManger>().reduce(1);
+                FindObjectOfType<GameManger>().reduce(-1);
                 Debug.Log("检测");
             }
             if (direction && !suo)
@@ -160,9 +163,9 @@ public class tankMove : MonoBehaviour
        
         if (isguidng)
         {
-            // Counted in frames; the tank turns only when time exactly equals juli.
+            // Counted in frames; the tank turns once time reaches juli.
             time++;
-            if (time == juli)
+            if (time >= juli)
             {
                 if (direction == true)
                 {

@@ -34,6 +34,7 @@ public class tiaotiao : MonoBehaviour
     public float tiaoFore;
     public Animator animation;
     private bool suo;
+    private bool cai;
     public bool dhzt;
 
     Rigidbody2D rigidbody2;
@@ -101,30 +102,33 @@ public class tiaotiao : MonoBehaviour
 
 
 
-        if (LdowmHit && LdowmHit.collider.tag == "Player")
+        // Either foot ray landing on the player bounces him and destroys this enemy. cai marks
+        // the bounce, so one contact of the foot or top rays bounces once and queues des once.
+        if (LdowmHit && LdowmHit.collider.tag == "Player" && !cai)
         {
-            FindObjectOfType<GameManger>().reduce(1);
-            Debug.Log("检测111111");
-        }
-        // Only the right foot ray bounces the player; the left one damages instead.
-        if (RdowmHit && RdowmHit.collider.tag == "Player")
-        {//脚底碰撞，自爆
-            // An upward 5.3 impulse is applied to the player every physics step while the ray
-            // touches, until des runs.
+            cai = true;
             rigidbody2.AddForce(new Vector3(0, 5.3f), ForceMode2D.Impulse);//弹起玩家
-            Debug.Log("LTop");
-            // Destruction is delayed so the bounce is applied first; repeated calls queue several
-            // des invocations.
+            Debug.Log("检测111111");
             Invoke("des", 0.2f);
         }
-        if (LtopHit && LtopHit.collider.tag == "Player")
+        if (RdowmHit && RdowmHit.collider.tag == "Player" && !cai)
+        {//脚底碰撞，自爆
+            cai = true;
+            rigidbody2.AddForce(new Vector3(0, 5.3f), ForceMode2D.Impulse);//弹起玩家
+            Debug.Log("LTop");
+            // Destruction is delayed so the bounce is applied first.
+            Invoke("des", 0.2f);
+        }
+        if (LtopHit && LtopHit.collider.tag == "Player" && !cai)
         {////头上左边射线碰撞,自爆
+            cai = true;
             rigidbody2.AddForce(new Vector3(0, 5.3f), ForceMode2D.Impulse);//弹起玩家
             Debug.Log("LTop");
             Invoke("des", 0.1f);
         }
-        if (RtopHit && RtopHit.collider.tag == "Player")
+        if (RtopHit && RtopHit.collider.tag == "Player" && !cai)
         {////头上右边射线碰撞,自爆
+            cai = true;
             rigidbody2.AddForce(new Vector3(0, 5.3f), ForceMode2D.Impulse);//弹起玩家
             Debug.Log("LTop");
 
@@ -190,7 +194,7 @@ public class tiaotiao : MonoBehaviour
             }
             if (RleftHit.collider.tag == "Player")
             {
-                FindObjectOfType<GameManger>().reduce(1);
+                FindObjectOfType<GameManger>().reduce(-1);
                 // Returning here ends this step's checks early.
                 return;
             }
@@ -218,9 +222,8 @@ public class tiaotiao : MonoBehaviour
             // rate.
             time++;
 
-            // An int compared against a float needs juli to be a whole number, or the turn never
-            // happens.
-            if (time == juli)
+            // Turns once the frame count reaches juli, also for a non-integer juli.
+            if (time >= juli)
             {
                 if (direction)
                 {

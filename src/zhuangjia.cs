@@ -29,6 +29,8 @@ public class zhuangjia : MonoBehaviour
     private Rigidbody2D rigidbody2;
     [Header("装甲怪的血量")]
     public float xue;
+    // cai gates the stomps to one per 0.5 s, as on zhuangjia1.
+    private bool cai = true;
    
     void Start()
     {
@@ -53,8 +55,10 @@ public class zhuangjia : MonoBehaviour
 
 
 
-        if (LTop)
+        if (LTop && cai)
         {
+            cai = false;
+            Invoke("caiF", 0.5f);
             // Health only counts down while non-zero; a fractional or negative starting value
             // never equals zero by decrementing, so the enemy would not be destroyed.
             if (xue != 0)
@@ -72,8 +76,10 @@ public class zhuangjia : MonoBehaviour
             }
         }
 
-        if (RTop)
+        if (RTop && cai)
         {
+            cai = false;
+            Invoke("caiF", 0.5f);
             if (xue != 0)
             {
                 rigidbody2.AddForce(new Vector3(0, 5.3f, 0), ForceMode2D.Impulse);
@@ -98,18 +104,14 @@ public class zhuangjia : MonoBehaviour
         }
 
 
-        // Any hit toggles direction, and the toggle repeats every physics step while the ray stays
-        // blocked, so the enemy can jitter in place against a wall.
+        // A hit on the left ray turns the enemy right and one on the right ray turns it left, so a
+        // wall still within reach after the turn does not flip it back.
         if (LBottom)
         {
 
             if (direction)
             {
                 direction = false;
-            }
-            else
-            {
-                direction = true;
             }
             if (LBottom.collider.tag == "Player")
             {
@@ -124,14 +126,10 @@ public class zhuangjia : MonoBehaviour
         {
             if (RBottom.collider.tag == "Player")
             {
-                FindObjectOfType<GameManger>().reduce(1);
+                FindObjectOfType<GameManger>().reduce(-1);
                 Debug.Log("检测");
             }
-            if (direction)
-            {
-                direction = false;
-            }
-            else
+            if (!direction)
             {
                 direction = true;
             }
@@ -141,6 +139,10 @@ public class zhuangjia : MonoBehaviour
     void des()
     {
         Destroy(this.gameObject);
+    }
+    void caiF()
+    {
+        cai = true;
     }
     void Update()
     {

@@ -173,7 +173,7 @@ public class zhuangjia1 : MonoBehaviour
         {
             if (RBottom.collider.tag=="Player")
             {
-                FindObjectOfType<GameManger>().reduce(1);
+                FindObjectOfType<GameManger>().reduce(-1);
                 Debug.Log("检测");
             }
             if (direction && !suo)
@@ -200,12 +200,12 @@ public class zhuangjia1 : MonoBehaviour
             CreatTime -= Time.deltaTime;
         }
         
-        // time counts frames, not seconds, so patrol length depends on frame rate; the turn only
-        // happens when time exactly equals juli, so a non-integer juli never triggers it.
+        // time counts frames, not seconds, so patrol length depends on frame rate; the turn
+        // happens once time reaches juli, also for a non-integer juli.
         if (isguidng)
         {
             time++;
-            if (time == juli)
+            if (time >= juli)
             {
                 if (direction==true)
                 {

@@ -77,15 +77,16 @@ public class EnemyTests : SceneTest
         Calm();
         GameObject foe = Foe(typeof(zhuangjia), 0, 0);
         zhuangjia armour = foe.GetComponent<zhuangjia>();
-        armour.player = hero; armour.ground = 1 << hero.layer; armour.xue = 3;
+        armour.player = hero; armour.ground = 1 << hero.layer; armour.xue = 1;
         armour.L = -0.3f; armour.R = 0.3f; armour.Hei = 0.5f; armour.chang = 0.5f;
         Engine.Step();
         hero.transform.position = new Vector3(0, 1.2f, 0);
         Engine.Step();
         Away();
         Engine.Step();
-        Assert.Equal(1f, armour.xue);
-        Assert.Equal(10.6f, Velocity.y, 1);
+        Assert.Equal(0f, armour.xue);
+        Assert.Equal(5.3f, Velocity.y, 1);
+        Engine.Run(0.5f);
         hero.transform.position = new Vector3(0, 1.2f, 0);
         Engine.Step();
         Away();
@@ -134,9 +135,74 @@ public class EnemyTests : SceneTest
             hero.transform.position = new Vector3(0, 1.5f, 0);
             Engine.Step();
             Away();
-            Assert.True(Velocity.y >= 5.3f);
+            Assert.Equal(5.3f, Velocity.y, 1);
             Engine.Run(0.3f);
             Assert.False(foe);
+        }
+    }
+
+    [Fact]
+    public void JumperLandingOnThePlayerWithEitherFootBouncesHimAndGoes()
+    {
+        Level();
+        foreach (float x in new[] { -0.7f, 0.7f })
+        {
+            Calm();
+            GameObject foe = Foe(typeof(tiaotiao), 0, 0);
+            foe.AddComponent<Rigidbody2D>().gravityScale = 0;
+            tiaotiao jumper = foe.GetComponent<tiaotiao>();
+            jumper.ground = 1 << hero.layer;
+            jumper.L = -0.3f; jumper.R = 0.3f; jumper.Hei = 0.5f; jumper.chang = 1.5f;
+            Engine.Step();
+            hero.transform.position = new Vector3(x, -1.5f, 0);
+            Engine.Step();
+            Away();
+            Assert.Equal((new Vector2(0, 5.3f), 125f), (Velocity, bar.sizeDelta.x));
+            Engine.Run(0.3f);
+            Assert.False(foe);
+        }
+    }
+
+    [Fact]
+    public void FixedLengthPatrolsTurnAfterTheirFrameCount()
+    {
+        Level();
+        Away();
+        foreach (Type type in new[] { typeof(tankMove), typeof(tiaotiao), typeof(zhuangjia1) })
+        {
+            dynamic patrol = Foe(type, 0, 0).GetComponent(type);
+            patrol.isguidng = true;
+            patrol.juli = 10.5f;
+            Engine.Step(11);
+            Assert.Equal(1f, (float)patrol.DirValue);
+        }
+    }
+
+    [Fact]
+    public void ArmouredEnemiesTurnFromAWallAndPushThePlayerAwayOnTheirRightSide()
+    {
+        Level();
+        Away();
+        zhuangjia walker = Foe(typeof(zhuangjia), 0, 30).GetComponent<zhuangjia>();
+        walker.player = hero; walker.ground = Mask; walker.speed = 1;
+        walker.L = -0.3f; walker.R = 0.3f; walker.chang = 1;
+        Solid("wall", -2, 30, 1, 1);
+        Engine.Run(1.5f);
+        Assert.True(walker.transform.position.x > 0.5f);
+
+        foreach (Type type in new[] { typeof(zhuangjia), typeof(zhuangjia1) })
+        {
+            Calm();
+            GameObject foe = Foe(type, 0, 0);
+            dynamic armour = foe.GetComponent(type);
+            armour.ground = (LayerMask)(1 << hero.layer);
+            armour.L = -0.3f; armour.R = 0.3f; armour.Hei = 0.5f; armour.chang = 0.5f;
+            if (type == typeof(zhuangjia)) armour.player = hero; else armour.STchang = 0.5f;
+            Engine.Step();
+            hero.transform.position = new Vector3(0.8f, -0.5f, 0);
+            Engine.Step();
+            Assert.Equal(new Vector2(3, 5.3f), Velocity);
+            Object.Destroy(foe);
         }
     }
 
@@ -228,7 +294,10 @@ public class EnemyTests : SceneTest
         Object.Destroy(other);
         walker.play = hero;
         Solid("wall", -1.8f, 0, 1, 1);
-        Engine.Run(0.5f);
+        float least = 0;
+        for (int i = 0; i < 25; i++) { Engine.Step(); least = Math.Min(least, foe.transform.position.x); }
+        // The left ray sees the wall before the walker's body reaches it.
+        Assert.True(least > -0.8f);
         float x = foe.transform.position.x;
         Engine.Run(0.2f);
         Assert.True(foe.transform.position.x > x);

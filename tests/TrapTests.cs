@@ -224,15 +224,26 @@ public class TrapTests : SceneTest
         Assert.True(GameObject.Find("boom(Clone)"));
         Assert.Equal(100f, bar.sizeDelta.x);
 
-        ZhuizongDaodan.kaiqi_sta = ZhuizongDaodan.kaiqi_Static = false;
         hero.transform.position = Vector3.zero;
         hero.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         GameObject missile = Trap("ZhuizongDaodan", 5, -20, true, typeof(ZhuizongDaodan));
-        missile.GetComponent<ZhuizongDaodan>().boom = boom;
+        GameObject far = Trap("ZhuizongDaodan", 40, -20, true, typeof(ZhuizongDaodan));
+        missile.GetComponent<ZhuizongDaodan>().boom = far.GetComponent<ZhuizongDaodan>().boom = boom;
         Engine.Run(1);
         Assert.InRange(missile.transform.position.y, -18.1f, -17.9f);
+        Assert.Equal(-20f, far.transform.position.y);
         Engine.Run(1.5f);
         Assert.True(missile.transform.position.x < 5);
+
+        // A trigger that is not the player blows the missile up without hurting him.
+        manager.soushang = false;
+        bar.sizeDelta = new Vector2(125, 20);
+        Count("boom(Clone)");
+        Trap("pickup", 40, -20, true);
+        Engine.Step(2);
+        Assert.False(far);
+        Assert.Equal(1, Count("boom(Clone)"));
+        Assert.Equal(125f, bar.sizeDelta.x);
     }
 
     [Fact]
@@ -339,11 +350,18 @@ public class TrapTests : SceneTest
         row.transform.SetParent(laser.transform);
         GameObject beam = Make("beam");
         beam.transform.SetParent(row.transform);
+        jiguang j = laser.GetComponent<jiguang>();
+        j.sp = new Sprite { name = "sp" };
+        j.sp2 = new Sprite { name = "sp2" };
         Engine.Run(2.9f);
         Assert.True(beam.activeSelf);
         Engine.Run(0.2f);
         Assert.False(beam.activeSelf);
-        Engine.Run(3);
+        // The beam came back at 4 s and its warning flash of 0.6 s ran once.
+        Engine.Run(1.58f);
+        Assert.True(beam.activeSelf);
+        Assert.Same(j.sp, laser.GetComponent<SpriteRenderer>().sprite);
+        Engine.Run(1.42f);
         Assert.True(beam.activeSelf);
     }
 }
