@@ -218,35 +218,26 @@ namespace UnityEngine
                     if (o.x >= -Touch && o.y >= -Touch) now.Add((a, b));
                 }
             foreach (var pair in now.Where(p => !contacts.Contains(p)).ToList())
-            {
-                if (!pair.Item1.Live || !pair.Item2.Live) continue;
-                if (pair.Item1.isTrigger || pair.Item2.isTrigger)
-                {
-                    Send(pair.Item1, "OnTriggerEnter2D", pair.Item2);
-                    Send(pair.Item2, "OnTriggerEnter2D", pair.Item1);
-                }
-                else
-                {
-                    Send(pair.Item1, "OnCollisionEnter2D", new Collision2D { collider = pair.Item2 });
-                    Send(pair.Item2, "OnCollisionEnter2D", new Collision2D { collider = pair.Item1 });
-                }
-            }
+                if (pair.Item1.Live && pair.Item2.Live) Touching(pair.Item1, pair.Item2, "Enter2D");
             foreach (var pair in contacts.Where(p => !now.Contains(p)).ToList())
-            {
-                if (pair.Item1.destroyed || pair.Item2.destroyed) continue;
-                if (pair.Item1.isTrigger || pair.Item2.isTrigger)
-                {
-                    Send(pair.Item1, "OnTriggerExit2D", pair.Item2);
-                    Send(pair.Item2, "OnTriggerExit2D", pair.Item1);
-                }
-                else
-                {
-                    Send(pair.Item1, "OnCollisionExit2D", new Collision2D { collider = pair.Item2 });
-                    Send(pair.Item2, "OnCollisionExit2D", new Collision2D { collider = pair.Item1 });
-                }
-            }
+                if (!pair.Item1.destroyed && !pair.Item2.destroyed) Touching(pair.Item1, pair.Item2, "Exit2D");
             contacts.Clear();
             contacts.UnionWith(now);
+        }
+
+        /// <summary>OnTrigger… to both when either is a trigger, else OnCollision… with the other collider.</summary>
+        static void Touching(Collider2D a, Collider2D b, string phase)
+        {
+            if (a.isTrigger || b.isTrigger)
+            {
+                Send(a, "OnTrigger" + phase, b);
+                Send(b, "OnTrigger" + phase, a);
+            }
+            else
+            {
+                Send(a, "OnCollision" + phase, new Collision2D { collider = b });
+                Send(b, "OnCollision" + phase, new Collision2D { collider = a });
+            }
         }
 
         static void Send(Collider2D to, string message, object arg)
