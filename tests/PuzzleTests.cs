@@ -28,6 +28,22 @@ public class PuzzleTests : SceneTest
         Engine.Run(0.3f);
     }
 
+    static KeyCode ShownKey(int i) => System.Enum.Parse<KeyCode>(Shown(i).name);
+
+    /// <summary>Presses the four shown arrows in order.</summary>
+    static void PressShownKeys()
+    {
+        foreach (KeyCode key in Enumerable.Range(0, 4).Select(ShownKey).ToArray()) Press(key);
+    }
+
+    /// <summary>Stops the knocked-back player and puts him at the chest again.</summary>
+    void BackAtTheChest()
+    {
+        walker.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        walker.transform.position = Vector3.zero;
+        Engine.Step();
+    }
+
     /// <summary>The arrow chest, touched and opened with K.</summary>
     ccces OpenedArrowChest()
     {
@@ -44,13 +60,10 @@ public class PuzzleTests : SceneTest
     {
         ccces chest = OpenedArrowChest();
         Assert.False(walker.enabled);
-        KeyCode[] keys = Enumerable.Range(0, 4).Select(ShownKey).ToArray();
-        foreach (KeyCode key in keys) Press(key);
+        PressShownKeys();
         Assert.Equal((5, true), (chest.OKnum, chest.keyEnd));
         Assert.False(walker.enabled);
     }
-
-    static KeyCode ShownKey(int i) => System.Enum.Parse<KeyCode>(Shown(i).name);
 
     [Fact]
     public void WrongArrowKnocksThePlayerBackAndARetryStartsOver()
@@ -65,12 +78,9 @@ public class PuzzleTests : SceneTest
         Assert.Equal((1, 0), (chest.OKnum, chest.index));
 
         Engine.Step(5);
-        walker.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-        walker.transform.position = Vector3.zero;
-        Engine.Step();
+        BackAtTheChest();
         Press(KeyCode.K);
-        KeyCode[] keys = Enumerable.Range(0, 4).Select(ShownKey).ToArray();
-        foreach (KeyCode key in keys) Press(key);
+        PressShownKeys();
         Assert.Equal((5, true), (chest.OKnum, chest.keyEnd));
     }
 
@@ -142,9 +152,7 @@ public class PuzzleTests : SceneTest
         Input.PressKey(KeyCode.K);
         Engine.Step();
         Assert.Equal((false, true), (SliderOpen.IsIng, walker.enabled));
-        walker.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-        walker.transform.position = Vector3.zero;
-        Engine.Step();
+        BackAtTheChest();
         Input.PressKey(KeyCode.K);
         Engine.Step();
         Assert.True(slider.enabled);
