@@ -109,10 +109,7 @@ public class zhuangjia : MonoBehaviour
         if (LBottom)
         {
 
-            if (direction)
-            {
-                direction = false;
-            }
+            direction = false;
             if (LBottom.collider.tag == "Player")
             {
                 FindObjectOfType<GameManger>().reduce(1);
@@ -129,10 +126,7 @@ public class zhuangjia : MonoBehaviour
                 FindObjectOfType<GameManger>().reduce(-1);
                 Debug.Log("检测");
             }
-            if (!direction)
-            {
-                direction = true;
-            }
+            direction = true;
             
         }
     }
