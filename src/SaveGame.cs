@@ -45,7 +45,7 @@ public class SaveGame
         // anything is written.
         saveData.level = int.Parse(GameManger.nowlevel);
         saveData.money = (int)金币数.num;
-        saveData.music = (int)Timecontorl.nowmusic;
+        saveData.music = Timecontorl.nowmusic;
         Debug.Log("开始执行储存方法"+saveData.level);
 
         //第二步：创建一个文件夹+文件，保存json文本
@@ -97,7 +97,7 @@ public class SaveGame
 
         saveData.level = savedata.level;
         saveData.money = (int)金币数.num;
-        saveData.music = (int)Timecontorl.nowmusic;
+        saveData.music = Timecontorl.nowmusic;
         Debug.Log("开始执行储存方法" + saveData.level);
 
         //第二步：创建一个文件夹+文件，保存json文本
