@@ -126,7 +126,7 @@ public class ButtonSet : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, 
             if (wanjia.GetComponentsInChildren<Transform>(true).Length <= 9)
             {
                 Debug.Log("没有子物体");
-                GameObject game = Instantiate(xiangzi, wanjia.transform.position + new Vector3(0, 1, 0), transform.rotation);
+                Instantiate(xiangzi, wanjia.transform.position + new Vector3(0, 1, 0), transform.rotation);
                 xzNum--;
                 
             }

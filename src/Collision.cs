@@ -111,8 +111,6 @@ public class Collision : MonoBehaviour
         }
 
 
-        int wall = LayerMask.NameToLayer("wall");
-        int playdd = LayerMask.NameToLayer("player");
         if (ismove==true)
         {
             // With cood -1 this moves right at speed 1.5, or 7 while charging.

@@ -235,13 +235,13 @@ public class PlayerController : MonoBehaviour
             // player and Force 1 is used; facing left uses -0.6 and Force 2.
             if (transform.localScale.x >= 0)
             {
-                GameObject gameObject = Instantiate(zhadan, transform.position + new Vector3(0.6f, 0.5f, 0), transform.rotation);
+                Instantiate(zhadan, transform.position + new Vector3(0.6f, 0.5f, 0), transform.rotation);
                 炸弹.Force = 1;
             }
             else
             {
                 炸弹.Force = 2;
-                GameObject gameObject = Instantiate(zhadan, this.transform.position + new Vector3(-0.6f, 0.5f, 0), transform.rotation);
+                Instantiate(zhadan, this.transform.position + new Vector3(-0.6f, 0.5f, 0), transform.rotation);
 
             }
 

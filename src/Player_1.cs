@@ -197,8 +197,6 @@ public class Player_1 : MonoBehaviour
         //后射线
         rbody = Raycast(new Vector2(-0.49f, 0f), Vector2.right, 0.03f, layer);
 
-        LayerMask.NameToLayer("wall");
-        LayerMask.NameToLayer("enemy");
 
 
 
@@ -276,8 +274,7 @@ public class Player_1 : MonoBehaviour
             }
         }
 
-        gameObject.transform.transform.Translate(Vector3.right * direction * speed * Time.deltaTime);
-        Vector3 vector3 = transform.localScale;
+        gameObject.transform.Translate(Vector3.right * direction * speed * Time.deltaTime);
 
         // The x scale is flipped so the sprite faces the move direction; the sign checks stop it
         // flipping every frame.

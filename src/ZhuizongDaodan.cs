@@ -66,7 +66,6 @@ public class ZhuizongDaodan : MonoBehaviour
             // Atan2 gives the angle from the x axis; taking away 90 makes the missile's up axis
             // point at the target.
             float rotation = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg - 90;
-            Quaternion.AngleAxis(rotation, transform.forward);
             this.transform.rotation = Quaternion.AngleAxis(rotation, transform.forward);
 
             this.transform.Translate(Vector3.up * 3 * Time.deltaTime);

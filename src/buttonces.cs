@@ -45,7 +45,6 @@ public class buttonces : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     public void StartPass()
     {
 
-        int zhongu = i;
         SceneManager.LoadScene("lizi");
         Debug.Log("yes");
 

@@ -37,17 +37,12 @@ public class emeny1 : MonoBehaviour
         }
 
 
-        int wall = LayerMask.NameToLayer("wall");
-      int player = LayerMask.NameToLayer("player");
-
         if (ismove)
         {
             // Translate here is in local space, so rotation or scale changes the path.
             transform.Translate(Vector3.left * speed * cood * Time.deltaTime);
 
         }
-        float a3 = this.transform.localScale.y;
-        Vector2 direction1 = new Vector2(0, a3);
         float a2 = this.transform.localScale.x;
         Vector2 direction2 = new Vector2(a2, 0);
 

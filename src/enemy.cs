@@ -46,8 +46,6 @@ public class enemy : MonoBehaviour
         int player = LayerMask.NameToLayer("player");
         // cood 1 moves left, -1 moves right.
         transform.Translate(Vector3.left * 3 * cood * Time.deltaTime);
-        float a = this.transform.localScale.y;
-       Vector2 direction1 = new Vector2(0, a);
        float a2 = this.transform.localScale.x;
         Vector2 direction2 = new Vector2(a2,0);
 
@@ -64,8 +62,6 @@ public class enemy : MonoBehaviour
         var x = (int)transform.position.x - (int)play.transform.position.x;
         var y = transform.position.x - play.transform.position.x;
 
-       var z = transform.position;
-        var c = play.transform.position;
         if (!left&&!right)
         {
             if (x == 0)

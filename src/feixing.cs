@@ -75,7 +75,6 @@ public class feixing : MonoBehaviour
             // The extra 180 degrees turns the sprite's left side toward the player, so moving
             // along Vector3.left moves it forward.
             float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg + 180;
-            Quaternion ang= Quaternion.AngleAxis(angle, transform.forward);
             transform.rotation = Quaternion.AngleAxis(angle, transform.forward);
             // The x distance is compared against julix and the y distance against juliy.
             if (Math.Abs(mubiao2.transform.position.x - gameObject.transform.position.x) < julix  && Math.Abs(mubiao2.transform.position.y - gameObject.transform.position.y) < juliy )

@@ -126,7 +126,6 @@ public class player : MonoBehaviour
         //后射线
         hbody = Raycast(new Vector2(-0.7f, 0f), vhorizontal, 0.02f, walllayer);
 
-        LayerMask.NameToLayer("wall");
         var mooon = LayerMask.NameToLayer("enemy");
         if (lfoot)
         {//敌人碰撞自动跳跃判断自动跳跃,专门为碰撞的敌人添加tagw为enemy
@@ -295,14 +294,12 @@ public class player : MonoBehaviour
     {
         //摇杆方向
         direction = joystick.Horizontal;
-        gameObject.transform.transform.Translate(Vector3.right * direction * speed * Time.deltaTime);
+        gameObject.transform.Translate(Vector3.right * direction * speed * Time.deltaTime);
 
         if (direction > 0 && direction < 0)
         {
             return;
         }
-
-        Vector3 vector3 = transform.localScale;
 
         if (joystick.Horizontal < 0 && transform.localScale.x >= 0 && direction < 0)
         {

@@ -74,7 +74,7 @@ public class touzhi : MonoBehaviour
                     //增加难度
                     if (UnityEngine.Random.Range(0, 4) == 1)
                     {
-                        GameObject games = Instantiate(gamewuti[j], player.gameObject.transform.position + new Vector3(UnityEngine.Random.Range(3, 5), UnityEngine.Random.Range(7, 16)), Quaternion.identity);
+                        Instantiate(gamewuti[j], player.gameObject.transform.position + new Vector3(UnityEngine.Random.Range(3, 5), UnityEngine.Random.Range(7, 16)), Quaternion.identity);
                     }
                 }
                 // From spawn 25 on there is a 1 in 10 chance of a daodan as well.
@@ -82,7 +82,7 @@ public class touzhi : MonoBehaviour
                 {
                     if (UnityEngine.Random.Range(0, 10) == 1)
                     {
-                        GameObject game3 = Instantiate(daodan, player.gameObject.transform.position + new Vector3(UnityEngine.Random.Range(3, 5), UnityEngine.Random.Range(7, 16)), Quaternion.identity);
+                        Instantiate(daodan, player.gameObject.transform.position + new Vector3(UnityEngine.Random.Range(3, 5), UnityEngine.Random.Range(7, 16)), Quaternion.identity);
                     }
                     
                 }

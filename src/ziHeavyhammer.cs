@@ -24,8 +24,6 @@ public class ziHeavyhammer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 zfu = fu.transform.position;
-       
         move();
         
         if (!nomove)

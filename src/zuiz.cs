@@ -49,7 +49,6 @@ public class zuiz : MonoBehaviour
             Vector2 direction = mubiao2.transform.position - transform.position;
             // Subtracting 90 degrees points the sprite's local up at the player.
             float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg -90;
-             Quaternion ang= Quaternion.AngleAxis(angle, transform.forward);
             transform.rotation = Quaternion.AngleAxis(angle, transform.forward);
            
 
