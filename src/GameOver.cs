@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 /// <summary>
 /// Death and revive screen; both revive buttons charge jian coins and resume time, so they expect
 /// to be called while Time.timeScale is 0.

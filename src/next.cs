@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 /// <summary>
 /// Freezes the game once the first Animator layer has played through one full cycle.
 /// </summary>

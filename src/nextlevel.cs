@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.SceneManagement;
 //实现切换到下一个场景
 public class nextlevel : MonoBehaviour
 {
