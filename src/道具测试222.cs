@@ -45,7 +45,7 @@ public class 道具测试222 : MonoBehaviour
 
         if (collision.collider.tag == "Player")
         {
-            // The canvas is activated again at 320, so removing either line changes nothing.
+            // The canvas is activated again below, so removing either line changes nothing.
             fu.SetActive(true);
 
             //根据物体的不同调用不同的接口

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 10: coins and collectibles.</summary>
+/// <summary>Coins and collectibles.</summary>
 public class CoinTests : SceneTest
 {
     [Fact]

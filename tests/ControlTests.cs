@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 5 and 6: touch control and the other controllers.</summary>
+/// <summary>Touch control and the other controllers.</summary>
 public class ControlTests : SceneTest
 {
     [Fact]

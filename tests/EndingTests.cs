@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: special endings.</summary>
+/// <summary>Special endings.</summary>
 public class EndingTests : SceneTest
 {
     [Fact]

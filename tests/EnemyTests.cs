@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Job 13: enemies.</summary>
+/// <summary>Enemies.</summary>
 public class EnemyTests : SceneTest
 {
     int Mask => (1 << Wall) | (1 << hero.layer);

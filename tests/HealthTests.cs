@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 7 to 9: health and damage, revive, pause and sound.</summary>
+/// <summary>Health and damage, revive, pause and sound.</summary>
 public class HealthTests : SceneTest
 {
 

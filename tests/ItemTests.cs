@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 11: pickups choose the B item, and B uses it.</summary>
+/// <summary>Pickups choose the B item, and B uses it.</summary>
 public class ItemTests : SceneTest
 {
     [Fact]

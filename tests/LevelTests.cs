@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 2 to 4: level start, the level-select map, leaving a scene.</summary>
+/// <summary>Level start, the level-select map, leaving a scene.</summary>
 public class LevelTests : SceneTest
 {
     [Fact]

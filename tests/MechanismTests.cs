@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 14: moving platforms and mechanisms.</summary>
+/// <summary>Moving platforms and mechanisms.</summary>
 public class MechanismTests : SceneTest
 {
     pingtai_Contorl Lift(out Button b)

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 17: puzzle chests.</summary>
+/// <summary>Puzzle chests.</summary>
 public class PuzzleTests : SceneTest
 {
     static readonly KeyCode[] Arrows = { KeyCode.W, KeyCode.S, KeyCode.A, KeyCode.D };

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 16 and 17: dialogue and story, puzzle chests.</summary>
+/// <summary>Dialogue and story.</summary>
 public class StoryTests : SceneTest
 {
     static Text Label() => Make("text", 0, 0, typeof(Text)).GetComponent<Text>();

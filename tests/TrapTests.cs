@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Job 12: traps.</summary>
+/// <summary>Traps.</summary>
 public class TrapTests : SceneTest
 {
     static GameObject Trap(string name, float x, float y, bool trigger, params Type[] types)
