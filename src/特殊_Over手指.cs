@@ -30,7 +30,6 @@ public class 特殊_Over手指 : MonoBehaviour
 
             
             Debug.Log("确定案件");
-            FindObjectOfType<GameOver>();
 
           
                 // Reloads by scene name, so any selection restarts the level from the beginning;
